@@ -222,6 +222,7 @@ namespace WL
             int iErreur = Module1.bbd(m_pclAny);
             if (iErreur != 0)
                 Module1.bbh(iErreur, 0, 0);
+            m_sString = null;
             WDObjet pclRetour = this;
             return pclRetour;
         }
@@ -230,6 +231,7 @@ namespace WL
             int iErreur = Module1.bbc(m_pclAny);
             if (iErreur != 0)
                 Module1.bbh(iErreur, 0, 0);
+            m_sString = null;
             WDObjet pclRetour = this;
             return pclRetour;
         }

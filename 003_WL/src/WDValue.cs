@@ -1,0 +1,85 @@
+using System;
+
+namespace WL
+{
+    /// <summary>
+    /// Seconde moitié de WDValue : cycle de vie du CAny, lecture et comparaisons
+    /// </summary>
+    public abstract partial class WDValue
+    {
+        protected unsafe WDValue()
+        {
+            m_pclAny = Module1.pclAlloue();
+        }
+        unsafe ~WDValue()
+        {
+            Module1.Libere(m_pclAny);
+            m_pclAny = null;
+        }
+
+        public override unsafe void setValeur(String sChaine)
+        {
+            byte[] tabOctets = System.Text.Encoding.UTF8.GetBytes(sChaine + "\0");
+            fixed (byte* pOctets = tabOctets)
+                setValeur((sbyte*)pOctets);
+        }
+
+        public Int32 getInt()
+        {
+            Int32 nVal = (Int32)(Int64)_oLit(8);
+            return nVal;
+        }
+        public Double getDouble()
+        {
+            Double dVal = (Double)_oLit(12);
+            return dVal;
+        }
+        public Boolean getBoolean()
+        {
+            Boolean bVal = (Int64)_oLit(1) != 0;
+            return bVal;
+        }
+        public String getString()
+        {
+            if (m_sString == null)
+                m_sString = (String)_oLit(19);
+            return m_sString;
+        }
+
+        protected unsafe Boolean _opSup(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) > 0; return bResult; }
+        protected unsafe Boolean _opSupEgal(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) >= 0; return bResult; }
+        protected unsafe Boolean _opInf(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) < 0; return bResult; }
+        protected unsafe Boolean _opInfEgal(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) <= 0; return bResult; }
+        protected unsafe Boolean _opEgal(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) == 0; return bResult; }
+        protected unsafe Boolean _opDiff(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) != 0; return bResult; }
+        protected unsafe Boolean _opEgalSouple(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 1) == 0; return bResult; }
+        protected unsafe Boolean _opEgalTresSouple(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 2) == 0; return bResult; }
+        protected unsafe Boolean _opCommencePar(CAny* pclVal)
+        {
+            Boolean bResult;
+            int iErreur = Module1.nCommencePar(m_pclAny, pclVal, out bResult);
+            if (iErreur != 0)
+                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+            return bResult;
+        }
+
+        // Ordre de la valeur par rapport à pclVal (négatif, nul ou positif) ; nSouplesse : 0 stricte, 1 souple, 2 très souple
+        private unsafe int _nCompare(CAny* pclVal, int nSouplesse)
+        {
+            int nOrdre;
+            int iErreur = Module1.nCompare(m_pclAny, pclVal, nSouplesse, out nOrdre);
+            if (iErreur != 0)
+                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+            return nOrdre;
+        }
+        // Valeur tenue, convertie dans le type eType sans la modifier
+        private unsafe object _oLit(ushort eType)
+        {
+            object oValeur;
+            int iErreur = Module1.nLit(m_pclAny, eType, out oValeur);
+            if (iErreur != 0)
+                Module1.bbh(iErreur, Module1.azo(m_pclAny), eType);
+            return oValeur;
+        }
+    }
+}
