@@ -38,16 +38,15 @@ namespace WL
             Marshal.FreeHGlobal((IntPtr)pclAny);
         }
 
-        public static void ayy(CAny* pclAny, sbyte* pszChaine) { _Ecrit(pclAny, 19, _sDepuisNatif(pszChaine)); }
-        public static void azd(CAny* pclAny, double dReel) { _Ecrit(pclAny, 12, dReel); }
-        public static void azc(CAny* pclAny, int bBooleen) { _Ecrit(pclAny, 1, (long)bBooleen); }
-        public static void azm(CAny* pclAny, long nEntier) { _Ecrit(pclAny, 8, nEntier); }
-        public static void azn(CAny* pclAny, int nEntier) { _Ecrit(pclAny, 8, (long)nEntier); }
-        public static void azp(CAny* pclAny, CAny* pclSource) { _Ecrit(pclAny, pclSource->eType, _oLit(pclSource)); }
-        public static ushort azo(CAny* pclAny) { return pclAny->eType; }
+        public static void EcritChaine(CAny* pclAny, sbyte* pszChaine) { _Ecrit(pclAny, 19, _sDepuisNatif(pszChaine)); }
+        public static void EcritReel(CAny* pclAny, double dReel) { _Ecrit(pclAny, 12, dReel); }
+        public static void EcritBooleen(CAny* pclAny, int bBooleen) { _Ecrit(pclAny, 1, (long)bBooleen); }
+        public static void EcritEntier(CAny* pclAny, long nEntier) { _Ecrit(pclAny, 8, nEntier); }
+        public static void Copie(CAny* pclAny, CAny* pclSource) { _Ecrit(pclAny, pclSource->eType, _oLit(pclSource)); }
+        public static ushort eGetType(CAny* pclAny) { return pclAny->eType; }
 
         // Convertit sur place la valeur dans le type eType
-        public static int bal(CAny* pclAny, ushort eType)
+        public static int nConvertit(CAny* pclAny, ushort eType)
         {
             object oValeur;
             int iErreur = _nConvertit(_oLit(pclAny), eType, out oValeur);
@@ -77,12 +76,12 @@ namespace WL
             CAny stZero = new CAny { eType = 8 };
             return _nCalcule(&stZero, pclAny, pclResultat, '-');
         }
-        public static int bbd(CAny* pclAny)
+        public static int nIncremente(CAny* pclAny)
         {
             CAny stUn = new CAny { eType = 8, nEntier = 1 };
             return _nCalcule(pclAny, &stUn, pclAny, '+');
         }
-        public static int bbc(CAny* pclAny)
+        public static int nDecremente(CAny* pclAny)
         {
             CAny stUn = new CAny { eType = 8, nEntier = 1 };
             return _nCalcule(pclAny, &stUn, pclAny, '-');
@@ -107,7 +106,7 @@ namespace WL
         }
 
         // Lève l'erreur WL
-        public static void bbh(int nErreur, int eType1, int eType2)
+        public static void LeveErreur(int nErreur, int eType1, int eType2)
         {
             throw new InvalidOperationException(String.Format("Erreur WL {0} : {1} (types {2} et {3})", nErreur, s_tabLibelleErreur[nErreur], eType1, eType2));
         }
@@ -127,13 +126,13 @@ namespace WL
             return pclVMNet;
         }
         // Machine virtuelle enfant : elle atteint la même composante
-        public static CVMNet* bau(CVMNet* pclVMNet)
+        public static CVMNet* pclCreeVMEnfant(CVMNet* pclVMNet)
         {
             CVMNet* pclEnfant = (CVMNet*)Marshal.AllocHGlobal(sizeof(CVMNet));
             *pclEnfant = *pclVMNet;
             return pclEnfant;
         }
-        public static void bat(CVMNet* pclVMNet)
+        public static void DechargeVM(CVMNet* pclVMNet)
         {
             pclVMNet->bDechargee = 1;
         }

@@ -39,9 +39,9 @@ namespace WL
             int iErreur = Module1.nAppelle(m_pclVMNet, nModule, nFonction, tabAny, pclResultat._pclGetInternalValue());
             GC.KeepAlive(tabParam);
             if (iErreur != 0)
-                Module1.bbh(iErreur, 0, 0);
+                Module1.LeveErreur(iErreur, 0, 0);
             WDObjet pclRetour = pclResultat;
-            switch (Module1.azo(pclResultat._pclGetInternalValue()))
+            switch (Module1.eGetType(pclResultat._pclGetInternalValue()))
             {
                 case 1: pclRetour = new WDBooleen(pclResultat); break;
                 case 10: pclRetour = new WDMonetaire(pclResultat); break;

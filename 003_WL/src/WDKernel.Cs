@@ -57,32 +57,32 @@ namespace WL
 
         public override unsafe void setValeur(sbyte* pszChaine)
         {
-            Module1.ayy(m_pclAny, pszChaine);
+            Module1.EcritChaine(m_pclAny, pszChaine);
             _OnSetValeur();
         }
         public override unsafe void setValeur(Double dDouble)
         {
-            Module1.azd(m_pclAny, dDouble);
+            Module1.EcritReel(m_pclAny, dDouble);
             _OnSetValeur();
         }
         public override unsafe void setValeur([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean bBooleen)
         {
-            Module1.azc(m_pclAny, bBooleen ? 1 : 0);
+            Module1.EcritBooleen(m_pclAny, bBooleen ? 1 : 0);
             _OnSetValeur();
         }
         public override unsafe void setValeur(Int64 nEntier)
         {
-            Module1.azm(m_pclAny, nEntier);
+            Module1.EcritEntier(m_pclAny, nEntier);
             _OnSetValeur();
         }
         public override unsafe void setValeur(Int32 nEntier)
         {
-            Module1.azn(m_pclAny, nEntier);
+            Module1.EcritEntier(m_pclAny, nEntier);
             _OnSetValeur();
         }
         public override unsafe void setValeur(WDObjet obj)
         {
-            Module1.azp(m_pclAny, obj._pclGetInternalValue());
+            Module1.Copie(m_pclAny, obj._pclGetInternalValue());
             _OnSetValeur();
         }
         public override WDObjet opPlus(String strChaine)
@@ -219,18 +219,18 @@ namespace WL
         }
         public override unsafe WDObjet opInc()
         {
-            int iErreur = Module1.bbd(m_pclAny);
+            int iErreur = Module1.nIncremente(m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, 0, 0);
+                Module1.LeveErreur(iErreur, 0, 0);
             m_sString = null;
             WDObjet pclRetour = this;
             return pclRetour;
         }
         public override unsafe WDObjet opDec()
         {
-            int iErreur = Module1.bbc(m_pclAny);
+            int iErreur = Module1.nDecremente(m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, 0, 0);
+                Module1.LeveErreur(iErreur, 0, 0);
             m_sString = null;
             WDObjet pclRetour = this;
             return pclRetour;
@@ -241,7 +241,7 @@ namespace WL
             pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nNegatif(m_pclAny, pclWDValue.m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, 0, 0);
+                Module1.LeveErreur(iErreur, 0, 0);
             WDObjet pclRetour = pclWDValue;
             return pclRetour;
         }
@@ -302,9 +302,9 @@ namespace WL
         protected unsafe void _OnSetValeur()
         {
             m_sString = null;
-            int iErreur = Module1.bal(m_pclAny, this.eGetTypeWL());
+            int iErreur = Module1.nConvertit(m_pclAny, this.eGetTypeWL());
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), this.eGetTypeWL());
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), this.eGetTypeWL());
         }
         protected unsafe WDObjet _opPlus(CAny* pclVal)
         {
@@ -312,7 +312,7 @@ namespace WL
             pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nAjoute(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             WDObjet pclRetour = pclWDValue;
             return pclRetour;
         }
@@ -322,7 +322,7 @@ namespace WL
             pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nSoustrait(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             WDObjet pclRetour = pclWDValue;
             return pclRetour;
         }
@@ -332,7 +332,7 @@ namespace WL
             pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nMultiplie(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             WDObjet pclRetour = pclWDValue;
             return pclRetour;
         }
@@ -342,7 +342,7 @@ namespace WL
             pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nDivise(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             WDObjet pclRetour = pclWDValue;
             return pclRetour;
         }
@@ -352,7 +352,7 @@ namespace WL
             pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nModulo(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             WDObjet pclRetour = pclWDValue;
             return pclRetour;
         }
@@ -1491,11 +1491,11 @@ namespace WL
         }
         public unsafe void DechargeVM()
         {
-            Module1.bat(m_pclVMNet);
+            Module1.DechargeVM(m_pclVMNet);
         }
         protected unsafe CVMNet* _pclGetVMNetChild()
         {
-            CVMNet* pclVMNetRetour = Module1.bau(m_pclVMNet);
+            CVMNet* pclVMNetRetour = Module1.pclCreeVMEnfant(m_pclVMNet);
             return pclVMNetRetour;
         }
         protected int _nDetermineParamNbr(object pParam)

@@ -56,7 +56,7 @@ namespace WL
 
         private void _ErreurOperation()
         {
-            Module1.bbh(Module1.nErreurOperation, this.eGetTypeWL(), 0);
+            Module1.LeveErreur(Module1.nErreurOperation, this.eGetTypeWL(), 0);
         }
     }
 }

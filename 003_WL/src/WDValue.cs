@@ -59,7 +59,7 @@ namespace WL
             Boolean bResult;
             int iErreur = Module1.nCommencePar(m_pclAny, pclVal, out bResult);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             return bResult;
         }
 
@@ -69,7 +69,7 @@ namespace WL
             int nOrdre;
             int iErreur = Module1.nCompare(m_pclAny, pclVal, nSouplesse, out nOrdre);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), Module1.azo(pclVal));
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
             return nOrdre;
         }
         // Valeur tenue, convertie dans le type eType sans la modifier
@@ -78,7 +78,7 @@ namespace WL
             object oValeur;
             int iErreur = Module1.nLit(m_pclAny, eType, out oValeur);
             if (iErreur != 0)
-                Module1.bbh(iErreur, Module1.azo(m_pclAny), eType);
+                Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), eType);
             return oValeur;
         }
     }
