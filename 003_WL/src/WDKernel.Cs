@@ -30,15 +30,12 @@ namespace WL
         /// </remarks>
         public virtual WDValue pclGetCloneValue()
         {
-            WDValue pclRetour = null;
-            pclRetour = (WDValue)pclGetClone();
-            return pclRetour;
+            return (WDValue)pclGetClone();
         }
 
         public override void setValeur(System.DateTime stDateTime)
         {
             String sResult = null;
-            sResult = null;
             int iType = this.eGetTypeWL();
             switch (iType)
             { 
@@ -87,135 +84,95 @@ namespace WL
         }
         public override WDObjet opPlus(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            WDObjet pclResult = this.opPlus(pclRetour);
-            return pclResult;
+            return this.opPlus(new WDChaine(strChaine));
         }
         public override unsafe WDObjet opPlus(WDObjet obj)
         {
-            WDObjet pclResult = this._opPlus(obj._pclGetInternalValue());
-            return pclResult;
+            return this._opPlus(obj._pclGetInternalValue());
         }
         public override WDObjet opMoins(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            WDObjet pclResult = this.opMoins(pclRetour);
-            return pclResult;
+            return this.opMoins(new WDChaine(strChaine));
         }
         public override unsafe WDObjet opMoins(WDObjet obj)
         {
-            WDObjet pclResult = this._opMoins(obj._pclGetInternalValue());
-            return pclResult;
+            return this._opMoins(obj._pclGetInternalValue());
         }
         public override WDObjet opMult(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            WDObjet pclResult = this.opMult(pclRetour);
-            return pclResult;
+            return this.opMult(new WDChaine(strChaine));
         }
         public override unsafe WDObjet opMult(WDObjet obj)
         {
-            WDObjet pclResult = this._opMult(obj._pclGetInternalValue());
-            return pclResult;
+            return this._opMult(obj._pclGetInternalValue());
         }
         public override WDObjet opDiv(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            WDObjet pclResult = this.opDiv(pclRetour);
-            return pclResult;
+            return this.opDiv(new WDChaine(strChaine));
         }
         public override unsafe WDObjet opDiv(WDObjet obj)
         {
-            WDObjet pclResult = this._opDiv(obj._pclGetInternalValue());
-            return pclResult;
+            return this._opDiv(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opSup(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opSup(pclRetour);
-            return bResult;
+            return this.opSup(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opSup(WDObjet obj)
         {
-            Boolean bResult = this._opSup(obj._pclGetInternalValue());
-            return bResult;
+            return this._opSup(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opSupEgal(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opSupEgal(pclRetour);
-            return bResult;
+            return this.opSupEgal(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opSupEgal(WDObjet obj)
         {
-            Boolean bResult = this._opSupEgal(obj._pclGetInternalValue());
-            return bResult;
+            return this._opSupEgal(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opInf(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opInf(pclRetour);
-            return bResult;
+            return this.opInf(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opInf(WDObjet obj)
         {
-            Boolean bResult = this._opInf(obj._pclGetInternalValue());
-            return bResult;
+            return this._opInf(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opInfEgal(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opInfEgal(pclRetour);
-            return bResult;
+            return this.opInfEgal(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opInfEgal(WDObjet obj)
         {
-            Boolean bResult = this._opInfEgal(obj._pclGetInternalValue());
-            return bResult;
+            return this._opInfEgal(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opEgal(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opEgal(pclRetour);
-            return bResult;
+            return this.opEgal(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opEgal(WDObjet obj)
         {
-            Boolean bResult = this._opEgal(obj._pclGetInternalValue());
-            return bResult;
+            return this._opEgal(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opDiff(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opDiff(pclRetour);
-            return bResult;
+            return this.opDiff(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opDiff(WDObjet obj)
         {
-            Boolean bResult = this._opDiff(obj._pclGetInternalValue());
-            return bResult;
+            return this._opDiff(obj._pclGetInternalValue());
         }
         public override unsafe WDObjet opInc()
         {
@@ -223,8 +180,7 @@ namespace WL
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, 0, 0);
             m_sString = null;
-            WDObjet pclRetour = this;
-            return pclRetour;
+            return this;
         }
         public override unsafe WDObjet opDec()
         {
@@ -232,72 +188,53 @@ namespace WL
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, 0, 0);
             m_sString = null;
-            WDObjet pclRetour = this;
-            return pclRetour;
+            return this;
         }
         public override unsafe WDObjet opMoinsUnaire()
         {
-            WDValue pclWDValue = null;
-            pclWDValue = pclGetCloneValue();
+            WDValue pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nNegatif(m_pclAny, pclWDValue.m_pclAny);
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, 0, 0);
-            WDObjet pclRetour = pclWDValue;
-            return pclRetour;
+            return pclWDValue;
         }
         public override WDObjet opMod(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            WDObjet pclResult = this.opMod(pclRetour);
-            return pclResult;
+            return this.opMod(new WDChaine(strChaine));
         }
         public override unsafe WDObjet opMod(WDObjet obj)
         {
-            WDObjet pclResult = this._opMod(obj._pclGetInternalValue());
-            return pclResult;
+            return this._opMod(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opCommencePar(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opCommencePar(pclRetour);
-            return bResult;
+            return this.opCommencePar(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opCommencePar(WDObjet obj)
         {
-            Boolean bResult = this._opCommencePar(obj._pclGetInternalValue());
-            return bResult;
+            return this._opCommencePar(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opEgalSouple(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opEgalSouple(pclRetour);
-            return bResult;
+            return this.opEgalSouple(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opEgalSouple(WDObjet obj)
         {
-            Boolean bResult = this._opEgalSouple(obj._pclGetInternalValue());
-            return bResult;
+            return this._opEgalSouple(obj._pclGetInternalValue());
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override Boolean opEgalTresSouple(String strChaine)
         {
-            WDObjet pclRetour = null;
-            pclRetour = new WDChaine(strChaine);
-            Boolean bResult = this.opEgalTresSouple(pclRetour);
-            return bResult;
+            return this.opEgalTresSouple(new WDChaine(strChaine));
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public override unsafe Boolean opEgalTresSouple(WDObjet obj)
         {
-            Boolean bResult = this._opEgalTresSouple(obj._pclGetInternalValue());
-            return bResult;
+            return this._opEgalTresSouple(obj._pclGetInternalValue());
         }
         protected unsafe void _OnSetValeur()
         {
@@ -308,55 +245,45 @@ namespace WL
         }
         protected unsafe WDObjet _opPlus(CAny* pclVal)
         {
-            WDValue pclWDValue = null;
-            pclWDValue = pclGetCloneValue();
+            WDValue pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nAjoute(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
-            WDObjet pclRetour = pclWDValue;
-            return pclRetour;
+            return pclWDValue;
         }
         protected unsafe WDObjet _opMoins(CAny* pclVal)
         {
-            WDValue pclWDValue = null;
-            pclWDValue = pclGetCloneValue();
+            WDValue pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nSoustrait(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
-            WDObjet pclRetour = pclWDValue;
-            return pclRetour;
+            return pclWDValue;
         }
         protected unsafe WDObjet _opMult(CAny* pclVal)
         {
-            WDValue pclWDValue = null;
-            pclWDValue = pclGetCloneValue();
+            WDValue pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nMultiplie(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
-            WDObjet pclRetour = pclWDValue;
-            return pclRetour;
+            return pclWDValue;
         }
         protected unsafe WDObjet _opDiv(CAny* pclVal)
         {
-            WDValue pclWDValue = null;
-            pclWDValue = pclGetCloneValue();
+            WDValue pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nDivise(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
-            WDObjet pclRetour = pclWDValue;
-            return pclRetour;
+            return pclWDValue;
         }
         protected unsafe WDObjet _opMod(CAny* pclVal)
         {
-            WDValue pclWDValue = null;
-            pclWDValue = pclGetCloneValue();
+            WDValue pclWDValue = pclGetCloneValue();
             int iErreur = Module1.nModulo(m_pclAny, pclVal, pclWDValue.m_pclAny);
             if (iErreur != 0)
                 Module1.LeveErreur(iErreur, Module1.eGetType(m_pclAny), Module1.eGetType(pclVal));
-            WDObjet pclRetour = pclWDValue;
-            return pclRetour;
+            return pclWDValue;
         }
-        public override unsafe CAny* _pclGetInternalValue() { CAny* pRetour = m_pclAny; return pRetour; }
+        public override unsafe CAny* _pclGetInternalValue() { return m_pclAny; }
      public void FinaliseValeur() { System.GC.SuppressFinalize(this); WDFinalisation.Finaliser(this); }
     }
 
@@ -492,13 +419,11 @@ namespace WL
 
         public static explicit operator WDEntier(Int32 Val)
         {
-            WDEntier pclWD = new WDEntier(Val);
-            return pclWD;
+            return new WDEntier(Val);
         }
         public static explicit operator Int32(WDEntier pclObj)
         {
-            Int32 nVal = pclObj.getInt();
-            return nVal;
+            return pclObj.getInt();
         }
      public void FinaliseEntier() { System.GC.SuppressFinalize(this); WDFinalisation.Finaliser(this); }
     }
@@ -625,8 +550,6 @@ namespace WL
             WDChaine pclWDChaine;
             Type typeThis;
             String sRes = null;
-            typeThis = null;
-            pclWDChaine = null;
             type = pclObject == null ? null : pclObject.GetType();
             if (type == typeof(String))
             {
@@ -648,13 +571,11 @@ namespace WL
         }
         public static explicit operator WDChaine(String Val)
         {
-            WDChaine pclWD = new WDChaine(Val);
-            return pclWD;
+            return new WDChaine(Val);
         }
         public static explicit operator String(WDChaine pclObj)
         {
-            string sVal = pclObj.getString();
-            return sVal;
+            return pclObj.getString();
         }
      public void FinaliseChaine() { System.GC.SuppressFinalize(this); WDFinalisation.Finaliser(this); }
     }
@@ -775,13 +696,11 @@ namespace WL
         }
         public static explicit operator WDReel(Double Val)
         {
-            WDReel pclWD = new WDReel(Val);
-            return pclWD;
+            return new WDReel(Val);
         }
         public static explicit operator Double(WDReel pclObj)
         {
-            Double dVal = pclObj.getDouble();
-            return dVal;
+            return pclObj.getDouble();
         }
      public void FinaliseReel() { System.GC.SuppressFinalize(this); WDFinalisation.Finaliser(this); }
     }
@@ -916,14 +835,12 @@ namespace WL
         }
         public static explicit operator WDBooleen([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean Val)
         {
-            WDBooleen pclWD = new WDBooleen(Val);
-            return pclWD;
+            return new WDBooleen(Val);
         }
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static explicit operator Boolean(WDBooleen pclObj)
         {
-            Boolean bVal = pclObj.getBoolean();
-            return bVal;
+            return pclObj.getBoolean();
         }
      public void FinaliseBooleen() { System.GC.SuppressFinalize(this); WDFinalisation.Finaliser(this); }
     }
@@ -1455,8 +1372,7 @@ namespace WL
     {
         public static void erreurGeneration(String sMessageErreur)
         {
-            String sMessage = null;
-            sMessage = sMessageErreur + "\r\nVoulez-vous continuer ?";
+            String sMessage = sMessageErreur + "\r\nVoulez-vous continuer ?";
             DialogResult res = System.Windows.Forms.MessageBox.Show(sMessage, "Erreur de génération", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Hand);
             if (res == System.Windows.Forms.DialogResult.No)
                 Module1.exit(-1);
@@ -1471,8 +1387,7 @@ namespace WL
         }
         public override WDObjet pclGetClone()
         {
-            WDObjet pclRetour = null;
-            return pclRetour;
+            return null;
         }
     }
     /// <summary>
@@ -1486,8 +1401,7 @@ namespace WL
         protected System.Reflection.Assembly m_pclCallingAssembly;
         public WDObjet ExecutePCode(WDChaine sNomObjet, WDChaine sNomMethode, object pParam)
         {
-            WDObjet pclRetour = null;
-            return pclRetour;
+            return null;
         }
         public unsafe void DechargeVM()
         {
@@ -1495,15 +1409,13 @@ namespace WL
         }
         protected unsafe CVMNet* _pclGetVMNetChild()
         {
-            CVMNet* pclVMNetRetour = Module1.pclCreeVMEnfant(m_pclVMNet);
-            return pclVMNetRetour;
+            return Module1.pclCreeVMEnfant(m_pclVMNet);
         }
         protected int _nDetermineParamNbr(object pParam)
         {
             int nParamNbr;
             System.Array Tvalue;
             System.Type typeParam = null;
-            Tvalue = null;
             if (pParam == null)
                 nParamNbr = 0;
             else
@@ -1529,8 +1441,7 @@ namespace WL
         protected WDConteneur m_clConteneur;
         public WDProjet()
         {
-            System.Reflection.Assembly pclCallingAssembly = null;
-            pclCallingAssembly = System.Reflection.Assembly.GetCallingAssembly();
+            System.Reflection.Assembly pclCallingAssembly = System.Reflection.Assembly.GetCallingAssembly();
             m_clConteneur = new WDConteneur(this, null, pclCallingAssembly);
         }
         /// <summary>
@@ -1542,8 +1453,7 @@ namespace WL
         /// <returns>Valeur de retour</returns>
         public WDObjet AppelComposante(int nModule, int nFonction, object pParam)
         {
-            WDObjet pclResultat = m_clConteneur.AppelComposante(nModule, nFonction, pParam);
-            return pclResultat;
+            return m_clConteneur.AppelComposante(nModule, nFonction, pParam);
         }
         protected void _DechargeVM()
         {

@@ -26,18 +26,15 @@ namespace WL
 
         public Int32 getInt()
         {
-            Int32 nVal = (Int32)(Int64)_oLit(8);
-            return nVal;
+            return (Int32)(Int64)_oLit(8);
         }
         public Double getDouble()
         {
-            Double dVal = (Double)_oLit(12);
-            return dVal;
+            return (Double)_oLit(12);
         }
         public Boolean getBoolean()
         {
-            Boolean bVal = (Int64)_oLit(1) != 0;
-            return bVal;
+            return (Int64)_oLit(1) != 0;
         }
         public String getString()
         {
@@ -46,14 +43,14 @@ namespace WL
             return m_sString;
         }
 
-        protected unsafe Boolean _opSup(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) > 0; return bResult; }
-        protected unsafe Boolean _opSupEgal(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) >= 0; return bResult; }
-        protected unsafe Boolean _opInf(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) < 0; return bResult; }
-        protected unsafe Boolean _opInfEgal(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) <= 0; return bResult; }
-        protected unsafe Boolean _opEgal(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) == 0; return bResult; }
-        protected unsafe Boolean _opDiff(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 0) != 0; return bResult; }
-        protected unsafe Boolean _opEgalSouple(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 1) == 0; return bResult; }
-        protected unsafe Boolean _opEgalTresSouple(CAny* pclVal) { Boolean bResult = _nCompare(pclVal, 2) == 0; return bResult; }
+        protected unsafe Boolean _opSup(CAny* pclVal) { return _nCompare(pclVal, 0) > 0; }
+        protected unsafe Boolean _opSupEgal(CAny* pclVal) { return _nCompare(pclVal, 0) >= 0; }
+        protected unsafe Boolean _opInf(CAny* pclVal) { return _nCompare(pclVal, 0) < 0; }
+        protected unsafe Boolean _opInfEgal(CAny* pclVal) { return _nCompare(pclVal, 0) <= 0; }
+        protected unsafe Boolean _opEgal(CAny* pclVal) { return _nCompare(pclVal, 0) == 0; }
+        protected unsafe Boolean _opDiff(CAny* pclVal) { return _nCompare(pclVal, 0) != 0; }
+        protected unsafe Boolean _opEgalSouple(CAny* pclVal) { return _nCompare(pclVal, 1) == 0; }
+        protected unsafe Boolean _opEgalTresSouple(CAny* pclVal) { return _nCompare(pclVal, 2) == 0; }
         protected unsafe Boolean _opCommencePar(CAny* pclVal)
         {
             Boolean bResult;
